@@ -1,3 +1,4 @@
+using System.Linq;
 using BubbleShooter;
 using UnityEngine;
 using Xunit;
@@ -15,7 +16,7 @@ public class GameTests
 		host.Click("Buy");
 		Assert.Equal(1, PlayerPrefs.GetInt("cur"));
 		Assert.Equal("Super Ball", PlayerHandler.instance.BoostBall);
-		Assert.Equal(0, System.Linq.Enumerable.First(host.Find<BoostGui>()).Fill.fillAmount);
+		Assert.Equal(0, host.Find<BoostGui>().First().Fill.fillAmount);
 		Assert.Null(Open);
 		Assert.False(PanelController.instance.GameCurrencyPanel.gameObject.activeSelf);
 	}
@@ -52,7 +53,7 @@ public class GameTests
 		Assert.Null(Open);
 		host.Click("Super Aim");
 		Assert.Null(Open);
-		Assert.False(System.Linq.Enumerable.First(host.Find<BuyUpgradePanel>()).PlusIcon.activeSelf);
+		Assert.False(host.Find<BuyUpgradePanel>().First().PlusIcon.activeSelf);
 	}
 
 	[Theory]

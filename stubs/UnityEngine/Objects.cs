@@ -178,7 +178,6 @@ namespace UnityEngine
 			newParent.children.Add(this);
 			if (worldPositionStays)
 				position = world;
-			Engine.Awaken();
 		}
 
 		public void SetAsFirstSibling()
