@@ -172,12 +172,12 @@ public class BubbleDescriptions
     "\nmagic witch saga star wand will cast a spell on a candy and make it crush and boom" +
     "\nchocolate bars and sugar cotton candy can spread and take over your gummy so make sure to make match two near them to make them toy blast.\n",
    "We made {0} very special with features to unlock:" +
-    "rainbow brush will splash and boom all the candy in the area and change them to different sugar rush color." +
+    "\nrainbow brush will splash and boom all the candy in the area and change them to different sugar rush color." +
     "\nsugar hammer will crush and splash candy and cookie but it cant make toy blast." +
     "\nmagic witch saga star wand will cast a spell on a gummy and make it crush and boom" +
     "\nchocolate bars and sugar cotton candy can spread and take over your gummy so make sure to make match two near them to make them toy blast.\n",
    "In {0} you will find special features to unlock:" +
-    "rainbow brush will blast boom all the candy in the area and change them to different sugar fruit color." +
+    "\nrainbow brush will blast boom all the candy in the area and change them to different sugar fruit color." +
     "\ncake hammer will crush and splash candy and gummy but it cant make toy blast." +
     "\nmagic witch saga star wand will cast a spell on a jelly jam and make it crush and boom" +
     "\nchocolate bars and sugar cotton candy can spread and take over your donuts so make sure to make match two near them to make them toy blast.\n"
@@ -234,13 +234,13 @@ public class BubbleDescriptions
     "\nCloud Ball - make a match of at least 3 of the same color as the cloud ball next to it to make it pop" +
     "\nWood Ball - you will have to burst all the bubbles around it to make it fall down, this ball cannot be matched" +
     "\nand many more!!!","We have created in {0} a special unique puzzle levels with special balls such as:" +
-    "Spike Bubble - shoot a bubble next to it and if it doesn't match and pop then it will be burst by the spike" +
+    "\nSpike Bubble - shoot a bubble next to it and if it doesn't match and pop then it will be burst by the spike" +
     "\nIce Ball - when you will pop you bubbles next to it, it will make it become like their color" +
     "\nQuestion Ball - this special bubble will change it color every turn so think hard and plane your moves" +
     "\nCloud Ball - to pop it you will have to make a connection of at least 3 of the same color next to it and burst them" +
     "\nWood Ball - cannot be match, can only be destroyed if you make it fall down to using the special boosts" +
     "\nand many more!!!", "{0} is not like all other plain bubble shooter game, {0} have special bubbles:" +
-    "Spike Bubble - shoot at it and didn't make a match? The bubble will burst" +
+    "\nSpike Bubble - shoot at it and didn't make a match? The bubble will burst" +
     "\nIce Ball - change it color to the color of the bubbles that were popped next to it" +
     "\nQuestion Ball - will change it color every time you shoot a new bubble" +
     "\nCloud Ball - it will have to be a part of a bubble match in order for it to be popped" +
@@ -270,14 +270,14 @@ public class BubbleDescriptions
     static string[] bubbles_boosts = { "{0} have many Unique Boosts the will help you complete each level:" +
     "\nSuper Ball - Burst every thing in its way" +
     "\nBomb Ball - Blast and Explode when it hit other bubbles" +
-    "Super Aim - make the aiming dots longer and more precise to show you clearly where your ball will hit",
+    "\nSuper Aim - make the aiming dots longer and more precise to show you clearly where your ball will hit",
      "{0} is created with great boosts to pop and burst difficult bubbles:" +
     "\nSuper Ball - Shoot this bubble to pop all balls it touches in its path" +
     "\nBomb Ball - Pop and Burst all bubbles around it when it hit" +
-    "Super Aim - special dots aim that show you where your ball will clearly hit even if it bounce from sides",
+    "\nSuper Aim - special dots aim that show you where your ball will clearly hit even if it bounce from sides",
     "in {0} you can gain and use special boosts:" +
     "\nSuper Ball - blast it in the direction you want to pop all bubbles and special bubble obstacles in the way" +
     "\nBomb Ball - can be bounced from the sides and pop every thing it touches" +
-    "Super Aim - dots aim that show where the ball will hit accurately"
+    "\nSuper Aim - dots aim that show where the ball will hit accurately"
     };
 }
