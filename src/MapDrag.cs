@@ -56,14 +56,14 @@ public class MapDrag : MonoBehaviour {
 
 	void OnMouseMoved(Vector3 mousePosition)
 	{
-		// Vertical moves within 0.1 world units of the press point are ignored. Small taps
-		// therefore never scroll the map.
+		// Until the map first moves, vertical moves within 0.1 world units of the press point are
+		// ignored. Small taps therefore never scroll the map.
 		if(Mathf.Abs(mousePosition.y - mouseDownPos.y) < 0.1f)
 		{
 			lastMousePosition = mousePosition;
 			return;
 		}
-		mouseDownPos.x = 10000;
+		mouseDownPos.y = 10000;
 		DragBy(mousePosition.y - lastMousePosition.y);
 		lastMousePosition = mousePosition;
 	}
