@@ -173,11 +173,19 @@ public class MapGift : MonoBehaviour {
 
 	public void MoveToNextButton()
 	{
-        Finger.transform.position = transform.position;
-        Finger.SetActive(true);
-        Finger.transform.SetAsLastSibling();
         // Also refreshes the button's interactable state for the new gift level.
-        Vector3 buttonPosition = MapPositioner.instance.GetLevelButtonPosition(GetGiftLevel());
+        int nextGiftLevel = GetGiftLevel();
+        Finger.transform.position = transform.position;
+        // As on start, the finger hint is shown only when the gift can be claimed.
+        Finger.SetActive(giftButton.interactable);
+        Finger.transform.SetAsLastSibling();
+        // As on start, a gift beyond the last level the project offers is hidden.
+        if(MapPositioner.MaxLevelAvialable() < nextGiftLevel)
+        {
+        	gameObject.SetActive(false);
+        	return;
+        }
+        Vector3 buttonPosition = MapPositioner.instance.GetLevelButtonPosition(nextGiftLevel);
         StartCoroutine(GoToButtonC(buttonPosition));
 	}
     
