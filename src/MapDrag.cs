@@ -13,7 +13,7 @@ public class MapDrag : MonoBehaviour {
 	public GameObject MoreComingSoon;
 	public RectTransform refMapTileRect, refCanvasRect;
 	/// <summary>
-	/// -100000 marks bottomM as not yet computed; CalculateConstsraints fills it in on first use.
+	/// -100000 marks bottomM as not yet computed; CalculateConstraints fills it in on first use.
 	/// </summary>
 	public float bottomM = -100000;
 
@@ -79,7 +79,7 @@ public class MapDrag : MonoBehaviour {
 		IsDragging = true;
 		lastDrag = y;
 		MapParent.transform.position += Vector3.up * y;
-		CalculateConstsraints();
+		CalculateConstraints();
 		bool didMove;
 		MapPositioner.instance.OnMapMoved(out didMove);
 	}
@@ -93,7 +93,7 @@ public class MapDrag : MonoBehaviour {
 		while(Mathf.Abs(lastDrag) > 0.1f)
 		{
 			MapParent.transform.position += Vector3.up * (lastDrag * 0.1f);
-			CalculateConstsraints();
+			CalculateConstraints();
 			bool didMove;
 			MapPositioner.instance.OnMapMoved(out didMove);
 			lastDrag *= 0.9f;
@@ -101,7 +101,7 @@ public class MapDrag : MonoBehaviour {
 		}
 	}
 
-	void CalculateConstsraints()
+	void CalculateConstraints()
 	{
 		if (bottomM == -100000) {
 			bottomM = refMapTileRect.sizeDelta.y - refCanvasRect.sizeDelta.y;
@@ -118,10 +118,10 @@ public class MapDrag : MonoBehaviour {
 	}
 
 	private float YLimit(){
-        float besidesSomeNumber = -0.01f;
+        float slackFactor = -0.01f;
         // Lowest scroll limit sits at the last available level. The -0.01 factor adds 1% of a tile
         // height of slack.
-        return MapPositioner.instance.GetLevelPosition(MapPositioner.MaxLevelAvialable()) - MapPositioner.instance.mapSize.y * besidesSomeNumber;
+        return MapPositioner.instance.GetLevelPosition(MapPositioner.MaxLevelAvialable()) - MapPositioner.instance.mapSize.y * slackFactor;
 	}
 
 	public void PositionComingSoon()
