@@ -146,27 +146,26 @@ public class MapPositioner : MonoBehaviour {
 			if(didChange)
 			{
 				UpdateButtons(i, segmant);
-				// Siiling index
-				// check if there need to be a neew belongig index
-				bool firstSiblingl = true, lastSiblingl = true;
+				// Sibling index: check whether the tile needs a new one.
+				bool firstSibling = true, lastSibling = true;
 				float mypos = MapsRects[i].transform.position.y;
 				for(int j = 0; j < MapsRects.Length; j++)
 				{
 					if(i == j)
 						continue;
-					if(firstSiblingl)
-						firstSiblingl = MapsRects[j].transform.position.y < mypos;
-					if(lastSiblingl)
-						lastSiblingl = MapsRects[j].transform.position.y > mypos;
+					if(firstSibling)
+						firstSibling = MapsRects[j].transform.position.y < mypos;
+					if(lastSibling)
+						lastSibling = MapsRects[j].transform.position.y > mypos;
 				}
 				// The highest tile is drawn first and the lowest last. The gift is moved back on
 				// top after every reorder.
-				if(firstSiblingl)
+				if(firstSibling)
 				{
 					MapsRects[i].transform.SetAsFirstSibling();
 					Gift.GetComponent<RectTransform>().SetAsLastSibling();
 				}
-				if(lastSiblingl)
+				if(lastSibling)
 				{
 					MapsRects[i].transform.SetAsLastSibling();
 					Gift.GetComponent<RectTransform>().SetAsLastSibling();
@@ -235,9 +234,9 @@ public class MapPositioner : MonoBehaviour {
 
     public Vector3 GetLevelButtonPosition(int level)
     {
-        int position = level / (LevelsMapData.GetData().GetButtonsPositionBySegmant(0)).Count;
+        int position = level / LevelsMapData.GetData().GetButtonsPositionBySegmant(0).Count;
         List<Vector3> buttonsInPosition = LevelsMapData.GetData().GetButtonsPositionBySegmant(position);
-        Vector3 ButtonPosition = (LevelsMapData.GetData().GetButtonsPositionBySegmant(position))[level - position * buttonsInPosition.Count];
+        Vector3 ButtonPosition = buttonsInPosition[level - position * buttonsInPosition.Count];
 
         float y = position * mapSize.y;
         // Adds FirstMapY because tiles start there, giving a position in MapsParent space.
