@@ -21,13 +21,12 @@ public class MangeStartChildren : MonoBehaviour {
 			do {
 				swapped = false;
 				for (int i = subscribers.Count - 2; i >= 0; i--) {
-					IManageStart tempObj, obj1 = subscribers [i + 1], obj2 = subscribers [i];
+					IManageStart obj1 = subscribers [i + 1], obj2 = subscribers [i];
 					// Swaps only on strictly higher priority, so equal priorities keep child
 					// order.
 					if (obj1.Priority () > obj2.Priority ()) {
-						tempObj = obj2;
 						subscribers [i] = obj1;
-						subscribers [i + 1] = tempObj;
+						subscribers [i + 1] = obj2;
 						swapped = true;
 					}
 				}

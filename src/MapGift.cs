@@ -199,13 +199,12 @@ public class MapGift : MonoBehaviour {
         float startTime = Time.time;
         float normalize = 0;
         Vector3 startPosition = transform.localPosition;
-        Vector3 targetPosition = buttonPosition;
         while (normalize < 1)
         {
             normalize = (Time.time - startTime) / 1;
             normalize = Mathf.Pow(normalize, 2);
             normalize = normalize > 1 ? 1 : normalize;
-            transform.localPosition = Vector3.Lerp(startPosition, targetPosition, normalize);
+            transform.localPosition = Vector3.Lerp(startPosition, buttonPosition, normalize);
             yield return null;
         }
     }

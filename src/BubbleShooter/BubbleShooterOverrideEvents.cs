@@ -79,10 +79,9 @@ namespace BubbleShooter
 			int interval = lastRepeatedLevel - firstRepeatedLevel;
 			int displayLevel = lastRepeatedLevel < level ? firstRepeatedLevel + (level - lastRepeatedLevel) % interval : level;
 
-			int levelLastRepeat = level - firstRepeatedLevel;
-			int intervalRepeat = lastRepeatedLevel - firstRepeatedLevel;
+			int levelsFromFirstRepeated = level - firstRepeatedLevel;
 			// The repeat count measures from the first repeated level: (level - 56) / 192.
-			int repeat = lastRepeatedLevel < level ? levelLastRepeat / intervalRepeat : 0;
+			int repeat = lastRepeatedLevel < level ? levelsFromFirstRepeated / interval : 0;
 
 			return new int[] { displayLevel, repeat };
 		}
