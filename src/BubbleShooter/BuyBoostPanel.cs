@@ -10,7 +10,7 @@ namespace BubbleShooter
 	public class BuyBoostPanel : MenuPanel,IManageStart
 	{
 		/// <summary>
-		/// Set by Startt, so the last panel to run Awake or ManageStart wins.
+		/// Set by SetInstance, so the last panel to run Awake or ManageStart wins.
 		/// </summary>
 		public static BuyBoostPanel instance;
 
@@ -26,15 +26,15 @@ namespace BubbleShooter
 		
 		public void ManageStart()
 		{
-			Startt();
+			SetInstance();
 		}
 
 		public void Awake()
 		{
-			Startt();
+			SetInstance();
 		}
 		
-		public void Startt()
+		public void SetInstance()
 		{
 			instance = this;
 		}
