@@ -26,7 +26,7 @@ public class MapGift : MonoBehaviour {
 		// GetGiftLevel also sets whether the gift button is interactable.
 		GiftLevel = GetGiftLevel();
         // The gift is hidden when its level lies beyond the last level the project offers.
-        if(MapPositioner.MaxLevelAvialable() < GetGiftLevel())
+        if(MapPositioner.MaxLevelAvialable() < GiftLevel)
         {
         	gameObject.SetActive(false);
         	return;
